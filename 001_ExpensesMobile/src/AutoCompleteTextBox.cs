@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using System.Runtime.InteropServices;
+using static WindowsCE.CoreDll;
 
 
 namespace ExpensesMobile
@@ -15,12 +16,6 @@ namespace ExpensesMobile
     /// </summary>
     public class AutoCompleteTextBox : TextBox
     {
-        [DllImport("coredll.dll")]
-        static extern IntPtr GetFocus();
-
-        [DllImport("coredll.dll")]
-        static extern IntPtr GetParent(IntPtr hWnd);
-
         #region data
         /// <summary>
         /// Suggestion entry; ordering is by m_string only, with culture-sensitive string

@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using static WindowsCE.AygShell;
 
 namespace ExpensesMobile
 {
     partial class Form1
     {
         /// Specifies automatic suggestions behavior
-        [DllImport("aygshell.dll", EntryPoint = "SHSetInputContext")]
-        private static extern int SHSetInputContext(IntPtr hwnd, SHIC_FEATURE dwFeature,
-                                [MarshalAs(UnmanagedType.Bool)] ref bool lpValue);
 
         public static void SetAutoSuggest(Control _window, bool _enabled)
         {
@@ -754,6 +752,23 @@ namespace ExpensesMobile
             m_list_articles_for_transaction.EndUpdate();
         }
 
+        void addTransaction(MobileExchangeSchemat.CTransaction _tr)
+        {
+            ListViewItem item = new ListViewItem(_tr.m_time.ToShortDateString());
+            item.Tag = _tr;
+            item.SubItems.Add(MobileCommonClasses.FormatUtils.moneyToString(_tr.calcCost()));
+            item.SubItems.Add(_tr.m_description);
+            m_list_transactions.Items.Add(item);
+        }
+
+        void fillTransactionsList()
+        {
+            m_list_transactions.BeginUpdate();
+            m_list_transactions.Items.Clear();
+            m_added_transactions.ForEach((MobileExchangeSchemat.CTransaction tr) => { addTransaction(tr); });
+            m_list_transactions.EndUpdate();
+        }
+
         private void _removeTransactionFromSystem(MobileExchangeSchemat.CTransaction _tr)
         {
             m_added_transactions.Remove(_tr);
@@ -1274,6 +1289,15 @@ namespace ExpensesMobile
                         MessageBox.Show("Improper income value");
                     }
                 }
+
+        void addIncomeToListBox(MobileExchangeSchemat.CIncome _income)
+        {
+            ListViewItem item = new ListViewItem(_income.m_time.ToShortDateString());
+            item.Tag = _income;
+            item.SubItems.Add(MobileCommonClasses.FormatUtils.moneyToString(_income.value));
+            item.SubItems.Add(_income.m_description);
+            this.c_income_list.Items.Add(item);
+        }
 
         private void OnDeleteIncome(object sender, EventArgs e)
         {

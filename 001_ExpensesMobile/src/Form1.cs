@@ -1078,6 +1078,7 @@ namespace ExpensesMobile
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.panel1);
+            this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.KeyPreview = true;
             this.Menu = this.mainMenu1;
             this.Name = "Form1";
