@@ -266,7 +266,7 @@ namespace ExpensesMobile
 
         UInt32 calculateIdGenerator()
         {
-            UInt32 gen = 0;
+            UInt32 gen = 1; // the root of the product tree is 1
             foreach (MobileExchangeSchemat.CCategory c in m_added_categories)
             {
                 gen = Math.Max(c.m_id, gen);
