@@ -260,6 +260,7 @@ namespace ExpensesMobile
             idgenerator = calculateIdGenerator();
 
             fillTransactionsList();
+            _fillListAddedProducts();
             fillProductsAutocomplete();
             _clearFormAddTransaction(false);
         }
