@@ -480,6 +480,11 @@ namespace MobileCommonClasses
                 {
                     m_client = new TcpClient(_server, _port);
                     startThread(_listenProc);
+                    // sendFile drops what it gets before the connection's sending thread is set
+                    while (isWorking() && m_send_files == null)
+                    {
+                        Thread.Sleep(1);
+                    }
                     ret = true;
                 }
                 catch (Exception)
