@@ -51,11 +51,11 @@ public class LibraryTests
             }
 
             Assert.True(client.connect("127.0.0.1", port));
+            Assert.NotEqual(0u, client.sendFile(Encoding.UTF8.GetBytes("first")));
             WaitFor(() => { lock (connections) { return connections.Count != 0; } });
             Assert.Equal(new uint[] { 1 }, connections);
 
             string big = new string('x', 5000);
-            Assert.NotEqual(0u, client.sendFile(Encoding.UTF8.GetBytes("first")));
             client.sendFile(Encoding.UTF8.GetBytes(big));
             client.sendFile(Encoding.UTF8.GetBytes("third"));
             WaitFor(() => { lock (at_server) { return at_server.Count == 3; } });
