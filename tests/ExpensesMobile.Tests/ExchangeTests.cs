@@ -44,15 +44,9 @@ public class ExchangeTests
         CExpensesServer server = new CExpensesServer(data, "anna", "secret");
         Assert.True(server.start(port));
 
-        CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(new CCategory { m_id = 7, m_parent = 3, m_category_name = "Oat milk" });
-        CTransaction tr = new CTransaction { m_description = "Shop" };
-        tr.m_buys.Add(FormHarness.Buy(7, 2, 1.25f));
-        state.m_added_transactions.Add(tr);
-        state.m_incomes.Add(new CIncome { value = 100, m_description = "Gift" });
         try
         {
-            using (FormHarness h = new FormHarness(state))
+            using (FormHarness h = new FormHarness(SynchroTests.StateWithOperations()))
             {
                 ListView transactions = h.Find<ListView>("m_list_transactions");
                 ListView incomes = h.Find<ListView>("c_income_list");

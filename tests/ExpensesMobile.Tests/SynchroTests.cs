@@ -6,7 +6,11 @@ using Xunit;
 
 public class SynchroTests
 {
-    static CMobileSaveState StateWithOperations()
+    /// <summary>
+    /// The sample data with an added product (Oat milk, 7, under Milk), a transaction buying it
+    /// and an income.
+    /// </summary>
+    public static CMobileSaveState StateWithOperations()
     {
         CMobileSaveState state = FormHarness.SampleState();
         state.m_added_categories.Add(new CCategory { m_id = 7, m_parent = 3, m_category_name = "Oat milk" });
