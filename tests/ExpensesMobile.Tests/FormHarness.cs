@@ -53,6 +53,11 @@ class FormHarness : IDisposable
         return port;
     }
 
+    public static CCategory Category(uint _id, uint _parent, string _name)
+    {
+        return new CCategory { m_id = _id, m_parent = _parent, m_category_name = _name };
+    }
+
     public static CTransaction.CBuy Buy(uint _id, float _amount, float _price)
     {
         return new CTransaction.CBuy { m_id = _id, m_amount = _amount, m_price = _price };
@@ -84,6 +89,14 @@ class FormHarness : IDisposable
     public T Find<T>(string _name) where T : Control
     {
         return (T)Form.Controls.Find(_name, true)[0];
+    }
+
+    /// <summary>
+    /// The product box's suggestion list, the AutoCompleteForm it creates.
+    /// </summary>
+    public AutoCompleteForm SuggestionList
+    {
+        get { return (AutoCompleteForm)typeof(AutoCompleteTextBox).GetField("m_lb", ANY).GetValue(Find<AutoCompleteTextBox>("m_add_product")); }
     }
 
     public void ShowTab(string _name)
@@ -166,7 +179,7 @@ class FormHarness : IDisposable
     {
         AutoCompleteTextBox box = Find<AutoCompleteTextBox>("m_add_product");
         ((Timer)typeof(AutoCompleteTextBox).GetField("timer1", ANY).GetValue(box)).Dispose();
-        ((Form)typeof(AutoCompleteTextBox).GetField("m_lb", ANY).GetValue(box)).Dispose();
+        SuggestionList.Dispose();
         Form.Close();
         Application.DoEvents();
     }

@@ -76,7 +76,7 @@ public class LibraryTests
     public void SaveStateKeepsItsOperationsAndSelectionsAndCostSumsTheBuys()
     {
         CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(new CCategory { m_id = 7, m_parent = 3, m_category_name = "Oat milk" });
+        state.m_added_categories.Add(FormHarness.Category(7, 3, "Oat milk"));
         CTransaction tr = new CTransaction { m_description = "Shop", m_bank_id = 2, m_person_id = 1 };
         tr.m_buys.Add(FormHarness.Buy(7, 2, 1.5f));
         tr.m_buys.Add(FormHarness.Buy(3, 3, 0.5f));

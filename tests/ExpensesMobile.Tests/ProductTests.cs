@@ -6,11 +6,6 @@ using Xunit;
 
 public class ProductTests
 {
-    static CCategory Category(uint _id, uint _parent, string _name)
-    {
-        return new CCategory { m_id = _id, m_parent = _parent, m_category_name = _name };
-    }
-
     static List<string> Suggestions(FormHarness _h)
     {
         return _h.Find<AutoCompleteTextBox>("m_add_product").AutoComplete.ConvertAll(item => item.m_string);
@@ -29,7 +24,7 @@ public class ProductTests
             Assert.Empty(MessageBoxCloser.Run(add.PerformClick));
             Assert.Empty(added.Items);
 
-            parent.SelectedItem = ((List<CCategory>)h.Field<List<CCategory>>("m_def_categories")).Find(c => c.m_category_name == "Milk");
+            parent.SelectedItem = h.Field<List<CCategory>>("m_def_categories").Find(c => c.m_category_name == "Milk");
             h.Find<TextBox>("m_new_product_name").Text = "Oat milk";
             h.Find<TextBox>("m_new_product_decription").Text = "Oats";
             Assert.Equal(new[] { "Product added." }, MessageBoxCloser.Run(add.PerformClick));
@@ -46,8 +41,8 @@ public class ProductTests
     public void DeletedProductHandsItsChildrenToItsParentAndLeavesTheTransactions()
     {
         CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(Category(7, 2, "Oats"));
-        state.m_added_categories.Add(Category(8, 7, "Oat flakes"));
+        state.m_added_categories.Add(FormHarness.Category(7, 2, "Oats"));
+        state.m_added_categories.Add(FormHarness.Category(8, 7, "Oat flakes"));
         CTransaction only_oats = new CTransaction { m_description = "only oats" };
         only_oats.m_buys.Add(FormHarness.Buy(7, 1, 2));
         CTransaction mixed = new CTransaction { m_description = "mixed" };
@@ -83,7 +78,7 @@ public class ProductTests
     public void TreeHangsChildrenUnderTheirParentsBelowTheProductsRoot()
     {
         Form1.CTree tree = new Form1.CTree();
-        tree.makeTree(new List<CCategory> { Category(3, 2, "Milk"), Category(2, 1, "Food"), Category(4, 1, "Transport") });
+        tree.makeTree(new List<CCategory> { FormHarness.Category(3, 2, "Milk"), FormHarness.Category(2, 1, "Food"), FormHarness.Category(4, 1, "Transport") });
         TreeView view = new TreeView();
         tree.fillTreeView(view);
 
@@ -98,7 +93,7 @@ public class ProductTests
     public void NewProductIdsLieAboveTheRootAndEveryExistingProduct()
     {
         CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(Category(9, 5, "Taxi"));
+        state.m_added_categories.Add(FormHarness.Category(9, 5, "Taxi"));
         using (FormHarness h = new FormHarness(state))
         {
             h.ShowTab("AddProduct");

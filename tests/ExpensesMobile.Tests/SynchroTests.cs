@@ -13,7 +13,7 @@ public class SynchroTests
     public static CMobileSaveState StateWithOperations()
     {
         CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(new CCategory { m_id = 7, m_parent = 3, m_category_name = "Oat milk" });
+        state.m_added_categories.Add(FormHarness.Category(7, 3, "Oat milk"));
         CTransaction tr = new CTransaction { m_description = "Shop" };
         tr.m_buys.Add(FormHarness.Buy(7, 2, 1.25f));
         state.m_added_transactions.Add(tr);
@@ -35,7 +35,7 @@ public class SynchroTests
     public void ImportFillsTreeAccountsAndPersonsAndAnUnreadableFileChangesNothing()
     {
         CMobileSaveState state = new CMobileSaveState();
-        state.m_added_categories.Add(new CCategory { m_id = 2, m_parent = 1, m_category_name = "Tea" });
+        state.m_added_categories.Add(FormHarness.Category(2, 1, "Tea"));
         using (FormHarness h = new FormHarness(state))
         {
             h.ShowTab("Synchro");

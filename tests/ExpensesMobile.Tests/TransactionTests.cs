@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using ExpensesMobile;
 using MobileCommonClasses;
@@ -9,11 +8,6 @@ using Xunit;
 
 public class TransactionTests
 {
-    static AutoCompleteForm SuggestionList(AutoCompleteTextBox _box)
-    {
-        return (AutoCompleteForm)typeof(AutoCompleteTextBox).GetField("m_lb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_box);
-    }
-
     static void KeyUp(Control _control, Keys _key)
     {
         FormHarness.Raise(_control, "OnKeyUp", new KeyEventArgs(_key));
@@ -40,7 +34,7 @@ public class TransactionTests
 
             h.ShowTab("Transaction");
             AutoCompleteTextBox product = h.Find<AutoCompleteTextBox>("m_add_product");
-            AutoCompleteForm list = SuggestionList(product);
+            AutoCompleteForm list = h.SuggestionList;
             Button add = h.Find<Button>("m_button_add_product");
             product.Focus();
             product.Text = "Mi";
@@ -149,14 +143,14 @@ public class TransactionTests
     public void SuggestionsMatchPrefixesSortedAndFollowTheFocus()
     {
         CMobileSaveState state = FormHarness.SampleState();
-        state.m_added_categories.Add(new CCategory { m_id = 7, m_parent = 3, m_category_name = "Mild cheese" });
-        state.m_added_categories.Add(new CCategory { m_id = 8, m_parent = 3, m_category_name = "Skim milk" });
+        state.m_added_categories.Add(FormHarness.Category(7, 3, "Mild cheese"));
+        state.m_added_categories.Add(FormHarness.Category(8, 3, "Skim milk"));
 
         using (FormHarness h = new FormHarness(state))
         {
             h.ShowTab("Transaction");
             AutoCompleteTextBox product = h.Find<AutoCompleteTextBox>("m_add_product");
-            AutoCompleteForm list = SuggestionList(product);
+            AutoCompleteForm list = h.SuggestionList;
             product.Focus();
 
             product.Text = "mi";
