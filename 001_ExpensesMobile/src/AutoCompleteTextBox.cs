@@ -64,6 +64,7 @@ namespace ExpensesMobile
             if (disposing && (components != null))
             {
                 components.Dispose();
+                m_lb.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -71,7 +72,7 @@ namespace ExpensesMobile
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.timer1 = new System.Windows.Forms.Timer();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.m_input_panel = new InputPanel(components);
             this.SuspendLayout();
             // 
@@ -131,6 +132,7 @@ namespace ExpensesMobile
                 }
             }
             m_sel_item =null;
+            m_lb.LBox.Items.Clear();
             m_lb.Visible = false;
         }
 

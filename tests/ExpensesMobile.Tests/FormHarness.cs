@@ -172,14 +172,18 @@ class FormHarness : IDisposable
     }
 
     /// <summary>
-    /// Closes the form as its window's close box does. The product box's timer and suggestion
-    /// list outlive the form: they are stopped first, so that they don't tick in later tests.
+    /// The product box's timer, which hides the suggestion list when the focus leaves.
+    /// </summary>
+    public Timer SuggestionTimer
+    {
+        get { return (Timer)typeof(AutoCompleteTextBox).GetField("timer1", ANY).GetValue(Find<AutoCompleteTextBox>("m_add_product")); }
+    }
+
+    /// <summary>
+    /// Closes the form as its window's close box does.
     /// </summary>
     public void Close()
     {
-        AutoCompleteTextBox box = Find<AutoCompleteTextBox>("m_add_product");
-        ((Timer)typeof(AutoCompleteTextBox).GetField("timer1", ANY).GetValue(box)).Dispose();
-        SuggestionList.Dispose();
         Form.Close();
         Application.DoEvents();
     }

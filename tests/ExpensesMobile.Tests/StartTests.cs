@@ -16,6 +16,11 @@ public class StartTests
             }
             Assert.Equal(new[] { "Products", "Add Product", "Transactions", "Transaction", "Transaction 2", "Income", "Synchro" }, names);
             Assert.Equal("Products", h.Find<TreeView>("m_products_tree").Nodes[0].Text);
+
+            // The product box's timer stops with the window.
+            Timer timer = h.SuggestionTimer;
+            h.Close();
+            Assert.False(timer.Enabled);
         }
     }
 }

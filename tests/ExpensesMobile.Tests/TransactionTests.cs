@@ -173,6 +173,8 @@ public class TransactionTests
             Assert.True(list.Visible);
             product.Text = "";
             Assert.False(list.Visible);
+            KeyUp(product, Keys.Return);
+            Assert.Equal("", product.Text);
 
             // The list stays while the focus is in the box and goes when it leaves.
             product.Text = "Mi";
