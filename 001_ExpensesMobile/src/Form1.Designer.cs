@@ -77,7 +77,7 @@ namespace ExpensesMobile
                 public uint m_id;
                 public List<CTreeNode> children = new List<CTreeNode>();
             };
-            public CTreeNode m_root = new CTreeNode();
+            public CTreeNode m_root = new CTreeNode { m_id = 1 };
             public Dictionary<uint, MobileExchangeSchemat.CCategory> m_dict;
 
             public void makeTree(List<MobileExchangeSchemat.CCategory> _category_list)
@@ -252,11 +252,11 @@ namespace ExpensesMobile
             if (_ec != null)
             {
                 tree.makeTree(_ec.m_categories);
+                m_def_categories = _ec.m_categories;
             }
 
             tree.fillTreeView(m_products_tree);
 
-            m_def_categories = _ec.m_categories;
             idgenerator = calculateIdGenerator();
 
             fillTransactionsList();
@@ -574,7 +574,9 @@ namespace ExpensesMobile
                 calcSumForCurrentTransaction();
             }
             catch (Exception)
-            { }
+            {
+                MessageBox.Show("Improper amount or price");
+            }
         }
 
         void onExportOperationsSucceeded()
