@@ -46,7 +46,8 @@ public class LibraryTests
             using (stranger)
             {
                 stranger.GetStream().Write(new byte[16], 0, 16);
-                Thread.Sleep(300);
+                stranger.GetStream().ReadTimeout = 5000;
+                Assert.Equal(0, stranger.GetStream().Read(new byte[1], 0, 1));
                 Assert.Empty(connections);
             }
 
@@ -57,13 +58,69 @@ public class LibraryTests
 
             string big = new string('x', 5000);
             client.sendFile(Encoding.UTF8.GetBytes(big));
-            client.sendFile(Encoding.UTF8.GetBytes("third"));
+            byte[] binary = { 0x61, 0x0, 0xFF, 0x1, 0x62 };
+            client.sendFile(binary);
             WaitFor(() => { lock (at_server) { return at_server.Count == 3; } });
-            Assert.Equal(new[] { "first", big, "third" }, at_server);
+            Assert.Equal(new[] { "first", big, Encoding.UTF8.GetString(binary) }, at_server);
 
             server.sendFile(Encoding.UTF8.GetBytes("answer"));
             WaitFor(() => { lock (at_client) { return at_client.Count == 1; } });
             Assert.Equal(new[] { "answer" }, at_client);
+        }
+        finally
+        {
+            client.stop();
+            server.stop();
+        }
+    }
+
+    [Fact]
+    public void ServerGoesOnPastSilentSplitAndBrokenPeers()
+    {
+        int port = FormHarness.FreePort();
+        List<uint> connections = new List<uint>();
+        List<string> at_server = new List<string>();
+        TCPFileTransfer.FileClientServer server = new TCPFileTransfer.FileClientServer();
+        TCPFileTransfer.FileClientServer client = new TCPFileTransfer.FileClientServer();
+        server.EventClientConnected = (uint id, System.Net.EndPoint ep) => { lock (connections) { connections.Add(id); } };
+        server.EventFileReceived = Into(at_server);
+        byte[] guid = TCPFileTransfer.FileClientServer.s_conn_guid.ToByteArray();
+        try
+        {
+            Assert.True(server.listen(port));
+            // The guid in two pieces.
+            TcpClient split = null;
+            WaitFor(() => { try { split = new TcpClient("127.0.0.1", port); return true; } catch (SocketException) { return false; } });
+            using (split)
+            {
+                split.GetStream().Write(guid, 0, 5);
+                Thread.Sleep(300);
+                split.GetStream().Write(guid, 5, 11);
+                WaitFor(() => { lock (connections) { return connections.Count == 1; } });
+                Assert.Single(connections);
+            }
+
+            // A peer that sends nothing holds the server for five seconds at most.
+            using (TcpClient silent = new TcpClient("127.0.0.1", port))
+            {
+                Assert.True(client.connect("127.0.0.1", port));
+                client.sendFile(Encoding.UTF8.GetBytes("past the silent one"));
+                WaitFor(() => { lock (at_server) { return at_server.Count == 1; } });
+                Assert.Equal(new[] { "past the silent one" }, at_server);
+            }
+            client.stop();
+
+            // A peer that resets its connection.
+            TcpClient broken = new TcpClient("127.0.0.1", port);
+            broken.GetStream().Write(guid, 0, 16);
+            WaitFor(() => { lock (connections) { return connections.Count == 3; } });
+            broken.Client.LingerState = new LingerOption(true, 0);
+            broken.Client.Close();
+
+            Assert.True(client.connect("127.0.0.1", port));
+            client.sendFile(Encoding.UTF8.GetBytes("after the broken one"));
+            WaitFor(() => { lock (at_server) { return at_server.Count == 2; } });
+            Assert.Equal("after the broken one", at_server[1]);
         }
         finally
         {

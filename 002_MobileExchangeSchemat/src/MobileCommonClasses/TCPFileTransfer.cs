@@ -293,99 +293,128 @@ namespace MobileCommonClasses
                         if ((m_listener == null && m_client != null) || (m_listener != null && m_listener.Pending()))
                         {
                             TcpClient new_client = null;
-							if (m_listener != null)
+                            try
                             {
-								new_client = m_listener.AcceptTcpClient();
-                                new_client.NoDelay = true;
-							}
-							else
-							{
-								new_client = m_client;
-							}
-							NetworkStream ns = new_client.GetStream();
-                            Guid conn_guid;
-                            byte[] guid_bytes = new byte[16];
-
-							if (m_listener == null)
-                            {
-                                guid_bytes = s_conn_guid.ToByteArray();
-                                ns.Write(guid_bytes, 0, guid_bytes.Length);
-                            }
-                            else
-                            {
-                                ns.Read(guid_bytes, 0, guid_bytes.Length);
-                            }
-
-                            conn_guid = new Guid(guid_bytes);
-
-                            if (conn_guid.CompareTo(s_conn_guid) == 0)
-                            {
-                                current_connection = ++m_connection_id_generator;
-                                if (new_client != null && m_listener != null)
+								if (m_listener != null)
                                 {
-                                    eventConnectionEstablished(current_connection, new_client.Client.RemoteEndPoint);
+									new_client = m_listener.AcceptTcpClient();
+                                    new_client.NoDelay = true;
+								}
+								else
+								{
+									new_client = m_client;
+								}
+								NetworkStream ns = new_client.GetStream();
+                                Guid conn_guid;
+                                byte[] guid_bytes = new byte[16];
+
+								if (m_listener == null)
+                                {
+                                    guid_bytes = s_conn_guid.ToByteArray();
+                                    ns.Write(guid_bytes, 0, guid_bytes.Length);
                                 }
-
-                                CReceiveFiles receive_thread = new CReceiveFiles(ns);
-                                receive_thread.EventReceived = eventFileReceived;
-                                receive_thread.startThread();
-
-                                CSendFiles send_thread = new CSendFiles(ns);
-                                send_thread.startThread();
-                                send_thread.EventFileSent = eventFileSent;
-
-                                lock (m_sync)
+                                else
                                 {
-                                    m_receive_files = receive_thread;
-                                    m_send_files = send_thread;
-                                }
-
-                                while (!m_stop_thread && receive_thread.isWorking() && send_thread.isWorking())
-                                {
-                                    Thread.Sleep(1);
-                                    lock (m_sync)
+                                    // the peer has five seconds to send the guid, in one piece or several
+                                    ns.ReadTimeout = 5000;
+                                    for (int read = 0, got = 1; read < guid_bytes.Length && got > 0; read += got)
                                     {
-                                        if ((m_closeconnection == current_connection && m_listener != null)
-                                            || (m_closeconnection != 0 && m_listener == null))
-                                        {
-                                            if (send_thread.ItemsToSend == 0)
-                                            {
-                                                break;
-                                            }
-                                        }
+                                        got = ns.Read(guid_bytes, read, guid_bytes.Length - read);
                                     }
                                 }
 
-                                LOG("stop threads");
-                                m_closeconnection = 0;
+                                conn_guid = new Guid(guid_bytes);
 
-                                receive_thread.stopThread();
-                                receive_thread = null;
-
-                                send_thread.stopThread();
-                                send_thread = null;
-
-                                lock (m_sync)
+                                if (conn_guid.CompareTo(s_conn_guid) == 0)
                                 {
-                                    m_send_files = null;
-                                    m_receive_files = null;
+                                    current_connection = ++m_connection_id_generator;
+                                    if (new_client != null && m_listener != null)
+                                    {
+                                        eventConnectionEstablished(current_connection, new_client.Client.RemoteEndPoint);
+                                    }
+
+                                    CReceiveFiles receive_thread = new CReceiveFiles(ns);
+                                    receive_thread.EventReceived = eventFileReceived;
+                                    receive_thread.startThread();
+
+                                    CSendFiles send_thread = new CSendFiles(ns);
+                                    send_thread.startThread();
+                                    send_thread.EventFileSent = eventFileSent;
+
+                                    lock (m_sync)
+                                    {
+                                        m_receive_files = receive_thread;
+                                        m_send_files = send_thread;
+                                    }
+
+                                    while (!m_stop_thread && receive_thread.isWorking() && send_thread.isWorking())
+                                    {
+                                        Thread.Sleep(1);
+                                        lock (m_sync)
+                                        {
+                                            if ((m_closeconnection == current_connection && m_listener != null)
+                                                || (m_closeconnection != 0 && m_listener == null))
+                                            {
+                                                if (send_thread.ItemsToSend == 0)
+                                                {
+                                                    break;
+                                                }
+                                            }
+                                        }
+                                    }
+
+                                    LOG("stop threads");
+                                    m_closeconnection = 0;
+
+                                    receive_thread.stopThread();
+                                    receive_thread = null;
+
+                                    send_thread.stopThread();
+                                    send_thread = null;
+
+                                    lock (m_sync)
+                                    {
+                                        m_send_files = null;
+                                        m_receive_files = null;
+                                    }
+									if (new_client != null)
+									{
+										Thread.Sleep(1000);
+										new_client.Client.Shutdown(SocketShutdown.Send);
+									}
+                                    ns.Close(); 
+                                    if (new_client != null)
+                                    {
+                                        new_client.Close();
+                                        eventConnectionClosed(current_connection, "");
+                                        current_connection = 0;
+                                    }
+									if (m_listener == null)
+									{
+										break;
+									}
                                 }
-								if (new_client != null)
-								{
-									Thread.Sleep(1000);
-									new_client.Client.Shutdown(SocketShutdown.Send);
-								}
-                                ns.Close(); 
-                                if (new_client != null)
+                                else
                                 {
                                     new_client.Close();
+                                }
+                            }
+                            catch
+                            {
+                                // a broken connection ends the client, but the server goes on listening
+                                if (m_listener == null)
+                                {
+                                    throw;
+                                }
+                                if (current_connection != 0)
+                                {
                                     eventConnectionClosed(current_connection, "");
                                     current_connection = 0;
                                 }
-								if (m_listener == null)
-								{
-									break;
-								}
+                                if (new_client != null)
+                                {
+                                    new_client.Close();
+                                }
                             }
                         }
                         Thread.Sleep(1);
@@ -563,10 +592,26 @@ namespace MobileCommonClasses
                     uint ret = 0;
                     lock (m_sending_queue)
                     {
-                        m_sending_queue.Add(new CFileInfo(_buf, ++m_fileid_pool));
+                        m_sending_queue.Add(new CFileInfo(_escape(_buf), ++m_fileid_pool));
                         ret = m_fileid_pool;
                     }
                     return ret;
+                }
+
+                // A zero byte ends a file on the wire: inside a file 0x00 goes as 0xFF 0x01 and 0xFF as
+                // 0xFF 0xFF, so text files (which have neither) go unchanged.
+                private static byte[] _escape(byte[] _buf)
+                {
+                    List<byte> ret = new List<byte>(_buf.Length);
+                    foreach (byte b in _buf)
+                    {
+                        if (b == 0x0 || b == 0xFF)
+                        {
+                            ret.Add(0xFF);
+                        }
+                        ret.Add(b == 0x0 ? (byte)0x1 : b);
+                    }
+                    return ret.ToArray();
                 }
 
                 void sendBuffer(byte [] _b)
@@ -695,6 +740,26 @@ namespace MobileCommonClasses
                     startThread(_loadFilesThread);
                 }
 
+                // Undoes CSendFiles._escape on a whole received file.
+                private static MemoryStream _unescape(MemoryStream _file)
+                {
+                    byte[] buf = _file.ToArray();
+                    MemoryStream ret = new MemoryStream(buf.Length);
+                    for (int i = 0; i < buf.Length; i++)
+                    {
+                        if (buf[i] == 0xFF && i + 1 < buf.Length)
+                        {
+                            ++i;
+                            ret.WriteByte(buf[i] == 0x1 ? (byte)0x0 : buf[i]);
+                        }
+                        else
+                        {
+                            ret.WriteByte(buf[i]);
+                        }
+                    }
+                    return ret;
+                }
+
                 private void _loadFilesThread()
                 {
                     byte[] local_buff = new byte[1024];
@@ -761,7 +826,7 @@ namespace MobileCommonClasses
                                                 }
                                                 if (ev != null)
                                                 {
-                                                    ev(mem_file_out); 
+                                                    ev(_unescape(mem_file_out));
                                                 }
 
                                                 mem_file_out = new MemoryStream(1024 * 100);
