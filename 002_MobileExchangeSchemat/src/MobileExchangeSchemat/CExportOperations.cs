@@ -64,7 +64,7 @@ namespace MobileExchangeSchemat
 	public class CExportOperations : CAccountsAndPersons
 	{
 		[XmlElement("Version")]
-        private string m_version = MobileExchangeSchematVersionInfo.SCHEMAT_VERSION;
+        public string m_version = MobileExchangeSchematVersionInfo.SCHEMAT_VERSION;
 		[XmlArray("AddedCategories")]
 		[XmlArrayItem("Category")]
 		public List<CCategory> m_added_categories = new List<CCategory>();
