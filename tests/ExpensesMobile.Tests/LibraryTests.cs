@@ -20,6 +20,17 @@ public class LibraryTests
         }
     }
 
+    /// <summary>
+    /// A raw peer, connected as soon as the server's listener is up: listen returns before its
+    /// thread starts the listener.
+    /// </summary>
+    static TcpClient PeerOnceListening(int _port)
+    {
+        TcpClient peer = null;
+        WaitFor(() => { try { peer = new TcpClient("127.0.0.1", _port); return true; } catch (SocketException) { return false; } });
+        return peer;
+    }
+
     static TCPFileTransfer.FileClientServer.CReceiveFiles.DEventReceived Into(List<string> _files)
     {
         return (MemoryStream ms) => { lock (_files) { _files.Add(Encoding.UTF8.GetString(ms.ToArray())); } };
@@ -40,10 +51,7 @@ public class LibraryTests
         try
         {
             Assert.True(server.listen(port));
-            // listen returns before its thread starts the listener
-            TcpClient stranger = null;
-            WaitFor(() => { try { stranger = new TcpClient("127.0.0.1", port); return true; } catch (SocketException) { return false; } });
-            using (stranger)
+            using (TcpClient stranger = PeerOnceListening(port))
             {
                 stranger.GetStream().Write(new byte[16], 0, 16);
                 Thread.Sleep(300);
@@ -88,9 +96,7 @@ public class LibraryTests
         {
             Assert.True(server.listen(port));
             // A peer that sends nothing holds the server for five seconds at most.
-            TcpClient silent = null;
-            WaitFor(() => { try { silent = new TcpClient("127.0.0.1", port); return true; } catch (SocketException) { return false; } });
-            using (silent)
+            using (TcpClient silent = PeerOnceListening(port))
             {
                 Assert.True(client.connect("127.0.0.1", port));
                 client.sendFile(Encoding.UTF8.GetBytes("past the silent one"));
