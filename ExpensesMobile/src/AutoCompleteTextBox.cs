@@ -204,7 +204,6 @@ namespace ExpensesMobile
                 }
 
                 r.Size = new Size(r.Size.Width, Math.Min(r.Size.Height, m_lb.LBox.Items.Count * 17));
-                r.Location = new Point(r.Location.X, r.Location.Y);
                 // Shifts the rectangle back inside the working area, left and top edges first,
                 // then right and bottom.
                 if (r.Left < wa.Left)
@@ -243,7 +242,7 @@ namespace ExpensesMobile
         /// </summary>
         protected bool isChild(List<IntPtr> _lst, IntPtr _handle)
         {
-            if (_handle == (IntPtr)0)
+            if (_handle == IntPtr.Zero)
                 return false;
             do
             {
@@ -255,7 +254,7 @@ namespace ExpensesMobile
                     }
                 }
                 _handle = GetParent(_handle);
-            } while (_handle != (IntPtr)0);
+            } while (_handle != IntPtr.Zero);
             return false;
         }
 
@@ -270,7 +269,6 @@ namespace ExpensesMobile
 
         private void AutoCompleteTextBox_LostFocus(object sender, EventArgs e)
         {
-            IntPtr f = GetParent(this.Handle);
             // Focus moving into the list form must not close it, or a tap on an entry would be
             // lost.
             if (!isFocusInAutoComplete() && !m_lock_focus_proc)

@@ -64,7 +64,7 @@ namespace ExpensesMobile
                 using (System.IO.TextWriter writer = new System.IO.StreamWriter(_path, false))
                 {
                     System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(CConfiguration));
-                    serializer.Serialize(writer, (object)this);
+                    serializer.Serialize(writer, this);
                 }
             }
          };
@@ -162,12 +162,9 @@ namespace ExpensesMobile
 
         string _getDefaultStateFilename()
         {
-            string filename =
-                System.IO.Path.Combine(
-                    System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments),
-                    "ExpensesManager\\expenses_state.xml");
-
-            return filename;
+            return System.IO.Path.Combine(
+                System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments),
+                "ExpensesManager\\expenses_state.xml");
         }
 
         string _getConfigurationDirectory()
@@ -179,10 +176,7 @@ namespace ExpensesMobile
 
         string _getDefaultConfigurationFilename()
         {
-            string filename =
-                System.IO.Path.Combine(this._getConfigurationDirectory(),"config.xml");
-
-            return filename;
+            return System.IO.Path.Combine(this._getConfigurationDirectory(),"config.xml");
         }
 
         static UInt32 getSelectedItemIdFromCombo(ComboBox _cb)
@@ -560,7 +554,6 @@ namespace ExpensesMobile
                 buy.m_description = m_description.Text;
                 item.Tag = buy;
 
-                ListViewItem.ListViewSubItem subitems = new ListViewItem.ListViewSubItem();
                 item.SubItems.Add(amount.ToString());
                 item.SubItems.Add(price.ToString("C2"));
                 item.SubItems.Add((price * amount).ToString("C2"));
@@ -923,7 +916,7 @@ namespace ExpensesMobile
 
             // Set filter options and filter index.
             openFileDialog1.Filter = "*.xml";
-            openFileDialog1.OnlyExistingFile = false; ;
+            openFileDialog1.OnlyExistingFile = false;
             openFileDialog1.SavePrompt = true;
 
             // Set the text of the file open dialog box.
@@ -1275,7 +1268,6 @@ namespace ExpensesMobile
                 try
                 {
                     double amount = double.Parse(this.c_income_amount.Text);
-                    string description = this.c_income_description.Text;
 
                     MobileExchangeSchemat.CIncome income = new MobileExchangeSchemat.CIncome();
                     income.m_bank_id = this.getSelectedAccount();

@@ -4,8 +4,7 @@ namespace MobileCommonClasses
 	{
 		static public string moneyToString(double _val)
 		{
-			string ret = _val.ToString("C2");
-			return ret;
+			return _val.ToString("C2");
 		}
 	}
 }

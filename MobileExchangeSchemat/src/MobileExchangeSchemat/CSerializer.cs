@@ -60,9 +60,7 @@ namespace MobileExchangeSchemat
         {
             _s.Seek(0, SeekOrigin.Begin);
             XmlSerializer serializer = new XmlSerializer(typeof(T));
-            T ret= ((serializer.Deserialize(_s) as T));
-
-            return ret;
+            return serializer.Deserialize(_s) as T;
         }
 		
 		static public void save(T _obj, string _path)
