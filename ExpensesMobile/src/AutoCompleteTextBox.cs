@@ -168,11 +168,11 @@ namespace ExpensesMobile
             // Location is relative to Parent, so the box must have a parent before the list can be
             // placed.
             Point p = this.Parent.PointToScreen(this.Location);
-            Rectangle susp = new Rectangle(p.X, p.Y, this.Size.Width, this.Size.Height);
+            Rectangle box = new Rectangle(p.X, p.Y, this.Size.Width, this.Size.Height);
             Rectangle wa = Screen.PrimaryScreen.WorkingArea;
 
             // The list is only placed when the box is on screen; otherwise it is hidden.
-            if (wa.IntersectsWith(susp))
+            if (wa.IntersectsWith(box))
             {
                 // Shrinks the usable area by the keyboard height so the list never sits under the
                 // input panel.
@@ -181,17 +181,17 @@ namespace ExpensesMobile
                     wa.Height -= m_input_panel.Bounds.Height;
                 }
 
-                int space_below = wa.Bottom - susp.Bottom;
+                int space_below = wa.Bottom - box.Bottom;
                 space_below = Math.Min(wa.Height, space_below);
-                int space_above = susp.Top - wa.Top;
+                int space_above = box.Top - wa.Top;
                 space_above = Math.Min(wa.Height, space_above);
 
                 Rectangle r;
                 // Ties favour placing the list below the box.
                 if (space_below >= space_above)
                 {
-                    r = new Rectangle(susp.Left, susp.Bottom,
-                        susp.Width, Math.Max(1, space_below));
+                    r = new Rectangle(box.Left, box.Bottom,
+                        box.Width, Math.Max(1, space_below));
                 }
                 else
                 {
@@ -199,8 +199,8 @@ namespace ExpensesMobile
                     // Above the box, height is first capped at 16 pixels per item so the list hugs
                     // the box top; the shared cap below uses 17, e.g. 3 items give 48 then 51.
                     space_above = Math.Min(space_above, m_lb.LBox.Items.Count * 16);
-                    r = new Rectangle(susp.Left, susp.Top - space_above,
-                        susp.Width, space_above);
+                    r = new Rectangle(box.Left, box.Top - space_above,
+                        box.Width, space_above);
                 }
 
                 r.Size = new Size(r.Size.Width, Math.Min(r.Size.Height, m_lb.LBox.Items.Count * 17));

@@ -816,7 +816,7 @@ namespace ExpensesMobile
             this.c_income_description.Name = "c_income_description";
             this.c_income_description.Size = new System.Drawing.Size(138, 21);
             this.c_income_description.TabIndex = 8;
-            this.c_income_description.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.c_income_description.TextChanged += new System.EventHandler(this.c_income_description_TextChanged);
             // 
             // label18
             // 

@@ -1116,13 +1116,13 @@ namespace ExpensesMobile
             return ret;
         }
 
-        delegate void DPomDelegate(System.IO.MemoryStream _ms);
+        delegate void DFileReceived(System.IO.MemoryStream _ms);
         MobileExchangeSchemat.CExpensesInitialData m_received_initial_data = null;
         void _fileReceivedFromServer(System.IO.MemoryStream _ms)
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new DPomDelegate(_fileReceivedFromServer), new object[] { _ms } );
+                this.BeginInvoke(new DFileReceived(_fileReceivedFromServer), new object[] { _ms } );
                 return;
             }
 
@@ -1257,7 +1257,7 @@ namespace ExpensesMobile
 
         }
 
-        private void textBox1_TextChanged(object sender, EventArgs e)
+        private void c_income_description_TextChanged(object sender, EventArgs e)
         {
 
         }
