@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using System.Runtime.InteropServices;
 using static WindowsCE.CoreDll;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using static WindowsCE.AygShell;
 
@@ -10,7 +9,6 @@ namespace ExpensesMobile
     partial class Form1
     {
         /// Specifies automatic suggestions behavior
-
         public static void SetAutoSuggest(Control _window, bool _enabled)
         {
             SHSetInputContext(_window.Handle, SHIC_FEATURE.AUTOSUGGEST, ref _enabled);
